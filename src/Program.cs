@@ -20,10 +20,7 @@ namespace Runx86 {
                 return 1;
             }
 
-            // File.Exists checks args[0] against the current directory, but the load uses it
-            // relative to this executable's folder. A rooted path ignores "here".
-            String here = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            string path = Path.Combine(here, args[0]);
+            string path = Path.GetFullPath(args[0]);
 
             Assembly asm = Assembly.LoadFile(path);
 
