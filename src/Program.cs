@@ -22,7 +22,7 @@ namespace Runx86 {
 
             string path = Path.GetFullPath(args[0]);
 
-            Assembly asm = Assembly.LoadFile(path);
+            Assembly asm = Assembly.LoadFrom(path);
 
             Type type = null;
             MethodInfo method = null;

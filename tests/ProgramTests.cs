@@ -1,5 +1,7 @@
 using System;
+using System.CodeDom.Compiler;
 using System.IO;
+using Microsoft.CSharp;
 using Xunit;
 
 namespace Runx86 {
@@ -20,6 +22,13 @@ namespace Runx86 {
 			Directory.SetCurrentDirectory(dir);
 			try {
 				Assert.Equal(5, Program.Main(new[] { "Sum.dll", "2", "3" }));
+				// A target whose library lies beside it.
+				CSharpCodeProvider csc = new CSharpCodeProvider();
+				csc.CompileAssemblyFromSource(new CompilerParameters(new string[0], "Lib.dll"),
+					"public class Lib { public static int Add(int a, int b) { return a + b; } }");
+				csc.CompileAssemblyFromSource(new CompilerParameters(new[] { "Lib.dll" }, "App.exe") { GenerateExecutable = true },
+					"public class App { public static int Main(string[] a) { return Lib.Add(int.Parse(a[0]), int.Parse(a[1])); } }");
+				Assert.Equal(5, Program.Main(new[] { "App.exe", "2", "3" }));
 			} finally {
 				Directory.SetCurrentDirectory(before);
 			}
