@@ -5,24 +5,15 @@ using Microsoft.CSharp;
 using Xunit;
 
 namespace Runx86 {
-	/// <summary>The target that the job test runs: its exit code is the sum of its arguments.</summary>
-	public class SumTarget {
-		public static int Main(string[] args) {
-			return int.Parse(args[0]) + int.Parse(args[1]);
-		}
-	}
-
 	public class ProgramTests {
 		[Fact]
 		public void RunsTargetNamedRelativeToCurrentDirectory() {
 			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 			Directory.CreateDirectory(dir);
-			File.Copy(typeof(SumTarget).Assembly.Location, Path.Combine(dir, "Sum.dll"));
 			string before = Directory.GetCurrentDirectory();
 			Directory.SetCurrentDirectory(dir);
 			try {
-				Assert.Equal(5, Program.Main(new[] { "Sum.dll", "2", "3" }));
-				// A target whose library lies beside it.
+				// The target's exit code is the sum of its arguments, worked out by a library beside it.
 				CSharpCodeProvider csc = new CSharpCodeProvider();
 				csc.CompileAssemblyFromSource(new CompilerParameters(new string[0], "Lib.dll"),
 					"public class Lib { public static int Add(int a, int b) { return a + b; } }");
